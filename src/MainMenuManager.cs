@@ -47,6 +47,7 @@ public class MainMenuManager : MonoBehaviour {
 		}
 	}
 	public void RateUs(){
+		Application.OpenURL ("market://details?id=" + Application.identifier);
 	}
 
 	void Update() {

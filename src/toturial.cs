@@ -3,7 +3,7 @@ using System.Collections;
 
 public class toturial : MonoBehaviour {
 
-    GameObject LeftingInfoPanel;
+    public GameObject LeftingInfoPanel;
     public GameObject MovingInfoPanel;
     public GameObject Player;
     public GameObject LandingInfoPanel;
