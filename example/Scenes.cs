@@ -73,7 +73,9 @@ public static class Scenes
         heli.AddComponent<Rigidbody>();
         heli.AddComponent<BoxCollider>();
         var controller = heli.AddComponent<HelicopterController>();
-        Add<HeliRotor>("Rotor", heli).speedangle = 20;
+        var rotor = Add<HeliRotor>("Rotor", heli);
+        rotor.speedangle = 20;
+        rotor.smooth = 1;
         controller.Rop = Make("Rop", heli, false);
         controller.WaterRop = Make("WaterRop", heli, false);
         controller.HeavyLoadRop = Make("HeavyLoadRop", heli, false);

@@ -17,6 +17,8 @@ public abstract class GameTest
         Scenes.Register();
         PickWater.WaterFillAmount = 0;
         PickWater.WaterFull = false;
+        TouchControls.HeliLift = TouchControls.RotateHeli = 0;
+        VirtualJoystick.InputDirection = Vector3.zero;
         Advertisement.isShowing = false;
     }
 
