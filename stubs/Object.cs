@@ -84,8 +84,6 @@ namespace UnityEngine
             transform.gameObject = this;
             this.components.Add(transform);
             all.Add(this);
-            foreach (Type t in components.Where(t => t != typeof(RectTransform)))
-                Add((Component)Activator.CreateInstance(t));
         }
 
         internal override bool destroyed => dead;
@@ -99,11 +97,9 @@ namespace UnityEngine
             Awaken();
         }
 
-        public T AddComponent<T>() where T : Component, new() => (T)Add(new T());
-
-        Component Add(Component c)
+        public T AddComponent<T>() where T : Component, new()
         {
-            c.gameObject = this;
+            var c = new T { gameObject = this };
             components.Add(c);
             Awaken();
             return c;
