@@ -31,6 +31,7 @@ public class RescueFire : MonoBehaviour
         if(PickWater.WaterFillAmount <= 0 && PickWater.WaterFull && !multiRescue)
         {
             Water.transform.GetChild(0).gameObject.SetActive(false);
+            IsWaterDrop = false;
             LevelCollider.SetActive(true);
         }
         // Multi-fire levels only stop the drop; the landing zone waits for three drops.

@@ -107,8 +107,12 @@ public class UIGameController : MonoBehaviour
 
 		//Level Completed
 		int LevelReached = PlayerPrefs.GetInt ("LevelLocation1", 1);
-		// The default is 1, so the first clear stores 2.
-		PlayerPrefs.SetInt ("LevelLocation1", LevelReached + 1);
+		int LevelCleared = PlayerPrefs.GetInt ("LevelIndex", 1);
+		// Clearing level n unlocks level n + 1 (the first clear stores 2); replaying an earlier level
+		// unlocks nothing.
+		if (LevelCleared >= LevelReached) {
+			PlayerPrefs.SetInt ("LevelLocation1", LevelCleared + 1);
+		}
 	}
 
 	//Show info before starting Game

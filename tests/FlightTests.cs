@@ -141,6 +141,13 @@ public class FlightTests : GameTest
         Assert.Equal(200, PlayerPrefs.GetInt("Coins"));
         Assert.Equal("200", ui.TotalCashText.text);
         Assert.Equal(2, PlayerPrefs.GetInt("LevelLocation1"));
+
+        // Replaying level 1 pays again but unlocks nothing more.
+        Play();
+        Engine.Contact("OnTriggerEnter", heli.gameObject, GameObject.Find("LandingZone"));
+        Engine.Run(2.1f);
+        Assert.Equal(400, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelLocation1"));
     }
 
     [Fact]
