@@ -55,7 +55,7 @@ public class AICar : MonoBehaviour
     private void FixedUpdate()
     {
         if (Player != null) {
-            PlayerDistance = Vector3.Distance(base.transform.position, Player.transform.position);
+            PlayerDistance = Vector3.Distance(transform.position, Player.transform.position);
         }
 
         // PlayerDistance starts at 0 and keeps its last value while Player is null. At 250 units
@@ -67,28 +67,28 @@ public class AICar : MonoBehaviour
         // Once the car heads for Taget2, DistanceT1 is no longer updated. It keeps its last value
         // of 0.9 or less, so the car never turns back to Taget1.
         if (once) {
-            DistanceT1 = Vector3.Distance(base.transform.position, Taget1.transform.position);
+            DistanceT1 = Vector3.Distance(transform.position, Taget1.transform.position);
         }
 
         if (once1) {
-            DistanceT2 = Vector3.Distance(base.transform.position, Taget2.transform.position);
+            DistanceT2 = Vector3.Distance(transform.position, Taget2.transform.position);
         }
 
         if (IsStart) {
             if (DistanceT1 > 0.9f) {
                 // speed is the distance moved per physics step and is not scaled by time.
-                base.transform.position = Vector3.MoveTowards(base.transform.position, Taget1.transform.position, speed);
-                base.transform.LookAt(Taget1.transform);
+                transform.position = Vector3.MoveTowards(transform.position, Taget1.transform.position, speed);
+                transform.LookAt(Taget1.transform);
             }
             else if (DistanceT2 > 0.9f) {
                 once = false;
-                base.transform.position = Vector3.MoveTowards(base.transform.position, Taget2.transform.position, speed);
-                base.transform.LookAt(Taget2.transform);
+                transform.position = Vector3.MoveTowards(transform.position, Taget2.transform.position, speed);
+                transform.LookAt(Taget2.transform);
             }
             else {
                 once1 = false;
-                base.transform.position = Vector3.MoveTowards(base.transform.position, Taget3.transform.position, speed);
-                base.transform.LookAt(Taget3.transform);
+                transform.position = Vector3.MoveTowards(transform.position, Taget3.transform.position, speed);
+                transform.LookAt(Taget3.transform);
             }
         }
     }

@@ -13,7 +13,7 @@ public class AdLoader : MonoBehaviour
             DontDestroyOnLoad(this);
         }
         else {
-            DestroyImmediate(base.gameObject);
+            DestroyImmediate(gameObject);
         }
     }
 }

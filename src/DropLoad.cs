@@ -84,6 +84,6 @@ public class DropLoad : MonoBehaviour
         yield return new WaitForSeconds(2f);
         Message.SetActive(false);
         DropLoadButton.SetActive(false);
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }
