@@ -10,7 +10,7 @@ public class HeliSelection : MonoBehaviour {
 
 	 int HeliIndex;
 	public Text CashText;
-	int LockHeliIndex;
+	int UnLockHeliIndex;
 	public GameObject[] HeliCopters;
 	public GameObject Incrementor ;
 	public GameObject Decrementor;
@@ -25,7 +25,7 @@ public class HeliSelection : MonoBehaviour {
 		// default 0.
 		HeliIndex = PlayerPrefs.GetInt ("AtiveHeliIndex",0);
 		PlayerPrefs.SetInt ("AtiveHeliIndex" ,HeliIndex);
-		LockHeliIndex = PlayerPrefs.GetInt ("UnLockHeliIndex");
+		UnLockHeliIndex = PlayerPrefs.GetInt ("UnLockHeliIndex");
 		int CashCount = PlayerPrefs.GetInt("Coins",0);
 		CashText.text = CashCount.ToString();
 		// The loop expects five helicopters, and UnlockButtons[i - 1] belongs to helicopter i

@@ -86,7 +86,7 @@ public class LevelSelector : MonoBehaviour {
 
 
 
-	IEnumerator AsynchronousLoad (string ScenIndex)
+	IEnumerator AsynchronousLoad (string SceneName)
 	{
 		// Waits one frame so the loading panel is drawn before loading starts.
 		yield return null;
@@ -94,7 +94,7 @@ public class LevelSelector : MonoBehaviour {
 
 
 		//Begin to load the Scene you specify
-		AsyncOperation operation = SceneManager.LoadSceneAsync(ScenIndex);
+		AsyncOperation operation = SceneManager.LoadSceneAsync(SceneName);
 		while (!operation.isDone)
 		{
 			float progress = operation.progress;

@@ -158,9 +158,9 @@ public class UIGameController : MonoBehaviour
 
 	public void Next ()
 	{
-		int temp = PlayerPrefs.GetInt ("LevelIndex", 1);
+		int LevelIndex = PlayerPrefs.GetInt ("LevelIndex", 1);
 		// The default is 1, so the first Next stores 2 before the scene reloads.
-		PlayerPrefs.SetInt ("LevelIndex", temp + 1);
+		PlayerPrefs.SetInt ("LevelIndex", LevelIndex + 1);
 		Application.LoadLevelAsync ("Environment");
 		LoadingPanel.SetActive (true);
 		Minimap.SetActive (false);
